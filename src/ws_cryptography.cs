@@ -52,8 +52,8 @@ namespace Vallanex
         /// </summary>
         private static void GenerateKeyFromPassword(string password, int keySize, out byte[] key, int blockSize, out byte[] iv)
         {
-            byte[] secretKey = UTF8Encoding.UTF8.GetBytes("vallanex");
-            Rfc2898DeriveBytes pwGen = new Rfc2898DeriveBytes(password, secretKey);
+            byte[] salt = UTF8Encoding.UTF8.GetBytes("vallanex");
+            Rfc2898DeriveBytes pwGen = new Rfc2898DeriveBytes(password, salt);
             pwGen.IterationCount = 1000;
 
             key = pwGen.GetBytes(keySize/8);
